@@ -1,0 +1,53 @@
+using UnityEngine;
+
+public class MultiresolutionObject : MonoBehaviour {
+
+	public float x;
+	public float y;
+	SpriteRenderer render;
+
+
+	// Use this for initialization
+	void Start ()
+	{
+		// Reference resolution 800x480. These assignments replace any inspector values.
+		x = 800;
+		y = 480;
+		// Landscape is forced before Screen.width and Screen.height are read.
+		Screen.orientation = ScreenOrientation.LandscapeLeft;
+		render = (SpriteRenderer) gameObject.GetComponent<SpriteRenderer>().renderer;
+		Vector3 size = Camera.main.WorldToScreenPoint(render.transform.localScale);
+		float w = Screen.width;
+		float h = Screen.height;
+		float pendingScaleX = transform.localScale.x;
+		float pendingScaleY = transform.localScale.y;
+		float scaleXFX_HWVGA = (pendingScaleX) * (480.0f/800.0f) * ((float)h/((float)w));
+		float scaleXFY_HWVGA = (pendingScaleX) * (480.0f/800.0f) * ((float)w/(float)h);
+		float scaleXFX_WVGA = (pendingScaleX) * (800.0f/480.0f) * ((float)w/(float)h);
+		float scaleXFY_WVGA = (pendingScaleX) * (800.0f/480.0f) * ((float)h/((float)w));
+		
+		float scaleYFX_HWVGA = (pendingScaleY) * (480.0f/800.0f) * ((float)h/((float)w));
+		float scaleYFY_HWVGA = (pendingScaleY) * (480.0f/800.0f) * ((float)w/(float)h);
+		float scaleYFX_WVGA = (pendingScaleY) * (800.0f/480.0f) * ((float)w/(float)h);
+		float scaleYFY_WVGA = (pendingScaleY) * (800.0f/480.0f) * ((float)h/((float)w));
+		
+		// Only X scale changes, by 0.6·w/h. At 800x480 that is 1.0, and at 1280x720 it is about
+		// 1.07.
+		transform.localScale = new Vector3(scaleXFY_HWVGA,transform.localScale.y,transform.localScale.z); 
+		
+		// Position X uses the same factor, so layout spreads with screen width.
+		float locationX =  transform.localPosition.x * (480.0f/800.0f) * (float)w/(float)h;
+		transform.localPosition = new Vector3(locationX ,transform.localPosition.y,transform.localPosition.z);
+		
+		
+	}
+	/// <summary>
+	/// Applies the same X factor to any object. Each call multiplies again, so calling twice
+	/// compounds it.
+	/// </summary>
+	public static void MultiScaleX(GameObject obj)
+	{
+		float locationX =  obj.transform.localPosition.x * (float)480/800 * (float)Screen.width/(float)Screen.height;
+		obj.transform.localPosition = new Vector3(locationX ,obj.transform.localPosition.y,obj.transform.localPosition.z);
+	}
+}
