@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class GorrilaCollisionScript : MonoBehaviour {
+
+	public delegate void CollisionHandler(GameObject collisionObject);
+	public static event CollisionHandler GoatCollisionWithObjectType_;
+
+	void OnCollisionEnter (Collision collision)
+	{
+		// Objectives untags a target once it is counted, so each target counts once.
+		if (collision.collider.tag != "Untagged" && GoatCollisionWithObjectType_ != null)
+		{
+			GoatCollisionWithObjectType_(collision.collider.gameObject);
+		}
+	}
+}
