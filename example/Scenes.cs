@@ -101,6 +101,7 @@ public static class Scenes
 		goals.scorebarobj = Make("ScoreBar", -7, 104, 0, null, false);
 		goals.bar2 = Make("Bar2", 0, 103, 0, null, false);
 		goals.pauseButton = Make("Pause", 8, 104, 0, null, false);
+		goals.pauseButton.AddComponent<BoxCollider>();
 		goals.lifeBtn = Make("LifeButton", 8, 96, 0, null, false);
 		goals.MapCameras = Make("MapCameras", 0, 0, 0, null, false);
 		goals.pause_Dialog = Make("PauseDialog", 0, 100, -1, null, false);
