@@ -55,12 +55,12 @@ public class JobTests
 	{
 		Do("platform android", "load Main Menu", "key escape");
 		Assert.False(Get<DialogButton>("Play").enabled || Get<DialogButton>("MoreApps").enabled);
-		Assert.False(Find("Play").activeSelf || Find("MoreApps").activeSelf);
-		Assert.True(Find("ExitDialog").activeSelf);
+		Assert.False(Find("Play").activeInHierarchy || Find("MoreApps").activeInHierarchy);
+		Assert.True(Find("ExitDialog").activeInHierarchy);
 		Assert.True(Printed("ad: interstitial asked for"));
 		Do("click No");
-		Assert.True(Get<DialogButton>("Play").enabled && Find("Play").activeSelf && Find("MoreApps").activeSelf);
-		Assert.False(Find("ExitDialog").activeSelf);
+		Assert.True(Get<DialogButton>("Play").enabled && Find("Play").activeInHierarchy && Find("MoreApps").activeInHierarchy);
+		Assert.False(Find("ExitDialog").activeInHierarchy);
 		Do("key escape", "click Yes");
 		Assert.True(Get<DialogButton>("MoreApps").enabled);
 		Assert.True(Application.hasQuit);
@@ -70,7 +70,7 @@ public class JobTests
 	public void BackKeyOffAndroidAndDisabledButtonsDoNothing()
 	{
 		Do("platform iphone", "load Main Menu", "key escape");
-		Assert.False(Find("ExitDialog").activeSelf);
+		Assert.False(Find("ExitDialog").activeInHierarchy);
 		Get<DialogButton>("Play").enabled = false;
 		Do("click Play");
 		Assert.Equal("Main Menu", Application.loadedLevelName);
@@ -83,7 +83,7 @@ public class JobTests
 		Assert.False(Printed("HorseSound"));
 		Do("wait 0.2");
 		Assert.True(Printed("sound: HorseSound"));
-		Assert.False(Find("restore").activeSelf);
+		Assert.False(Find("restore").activeInHierarchy);
 		Assert.Equal(0, Pref("Fail_ads"));
 		Assert.True(Printed("ad: banner asked for") && Printed("ad: video ad asked for"));
 	}
@@ -94,15 +94,15 @@ public class JobTests
 		Do("level 4", "wait 0.1");
 		Assert.Equal(new[] { "x1", "x1", "x5" }, new[] { Text("ElephantGoalText"), Text("DogGoalText"), Text("BoxGoalText") });
 		Assert.Equal(Pos("place3"), Pos("BoxGoal"));
-		Assert.False(Find("ZebraGoal").activeSelf);
+		Assert.False(Find("ZebraGoal").activeInHierarchy);
 		Assert.False(Get<JoyStick>("JoyStick").joystickEnabled);
 		Do("click Play");
-		Assert.False(Find("ObjectivesDialog").activeSelf);
-		Assert.True(Find("Timer").activeSelf && Find("Score").activeSelf && Find("Help").activeSelf);
+		Assert.False(Find("ObjectivesDialog").activeInHierarchy);
+		Assert.True(Find("Timer").activeInHierarchy && Find("Score").activeInHierarchy && Find("Help").activeInHierarchy);
 		Assert.True(Get<JoyStick>("JoyStick").joystickEnabled);
 		Do("level 0", "wait 0.1");
-		Assert.True(Find("Timer").activeSelf);
-		Assert.False(Find("Help").activeSelf);
+		Assert.True(Find("Timer").activeInHierarchy);
+		Assert.False(Find("Help").activeInHierarchy);
 	}
 
 	[Fact]
@@ -140,14 +140,14 @@ public class JobTests
 	public void HelpShowsProgressAndStopsTheJoystick()
 	{
 		Do("level 1", "click Play", "collide Gorilla box1_body", "click Help");
-		Assert.True(Find("ObjectivesDialog").activeSelf);
+		Assert.True(Find("ObjectivesDialog").activeInHierarchy);
 		Assert.Equal("1/3", Text("BoxGoalText"));
 		Assert.Equal("0/1", Text("ZebraGoalText"));
 		Assert.False(Get<JoyStick>("JoyStick").joystickEnabled);
 		Do("click Play");
 		Find("PauseDialog").SetActive(true);
 		Do("click Help");
-		Assert.False(Find("ObjectivesDialog").activeSelf);
+		Assert.False(Find("ObjectivesDialog").activeInHierarchy);
 	}
 
 	[Fact]
