@@ -85,15 +85,17 @@ public class HunterScript : MonoBehaviour {
 				           {
                                for(int i = 0; i < hitColider_Hunter.Length;++i)
 				               {
-					               float dis_hunter = Vector3.Distance(hitColider_Hunter[0].gameObject.transform.position, gameObject.transform.position);
+					               float dis_hunter = Vector3.Distance(hitColider_Hunter[i].gameObject.transform.position, gameObject.transform.position);
 					               Debug.Log ("dis_hunter" + dis_hunter);
 					
 					               // Targets found between 11 and 15 units away count as "Far".
 					               if(dis_hunter < 11){
 						              Debug.Log ("Near");
+						              // One attack loop at a time, started by name so that the Far branch stops it.
+						              if(Hunter_Bool == false)
+							              StartCoroutine("Hunter_Attack");
 						              Hunter_Bool = true;
 						              transform.LookAt(Gorrila_Object.transform);
-						              StartCoroutine(Hunter_Attack());
 					                  }
 					               else{
 						              Debug.Log ("Far");

@@ -213,6 +213,8 @@ public class JobTests
 	[Fact]
 	public void HunterShootsTheGorillaWithinElevenUnits()
 	{
+		StringWriter log = new StringWriter();
+		Console.SetError(log);
 		Do("level 1");
 		Find("Gorilla").transform.position = new Vector3(0, 0, 10);
 		Do("wait 3.9");
@@ -230,6 +232,8 @@ public class JobTests
 		Do("wait 4.5");
 		Assert.Equal("Game Over", Application.loadedLevelName);
 		Assert.Equal("over", Pref("GameOver"));
+		// One attack loop, not one a frame: it fires at 4 s and 8 s before Game Over loads.
+		Assert.Equal(2, log.ToString().Split("8Seconds").Length - 1);
 	}
 
 	[Fact]

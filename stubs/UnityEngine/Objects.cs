@@ -119,8 +119,15 @@ namespace UnityEngine
 			Engine.Step(new Engine.Routine { owner = this, body = routine });
 		}
 
-		/// <summary>As in Unity, this stops only routines started by name, and the scripts start none so.</summary>
-		public void StopCoroutine(string methodName) { }
+		/// <summary>Starts the script's routine of that name, so that StopCoroutine(name) can stop it.</summary>
+		public void StartCoroutine(string methodName)
+		{
+			IEnumerator body = (IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null);
+			Engine.Step(new Engine.Routine { owner = this, body = body, name = methodName });
+		}
+
+		/// <summary>As in Unity, this stops only the routines started by name.</summary>
+		public void StopCoroutine(string methodName) { Engine.Stop(this, methodName); }
 
 		internal void Send(string message, object value = null)
 		{
@@ -146,6 +153,7 @@ namespace UnityEngine
 		{
 			public MonoBehaviour owner;
 			public IEnumerator body;
+			public string name;
 			public double resumeAt;
 			public int resumeFrame;
 		}
@@ -190,6 +198,11 @@ namespace UnityEngine
 			r.resumeFrame = frame + 1;
 			if (!routines.Contains(r))
 				routines.Add(r);
+		}
+
+		internal static void Stop(MonoBehaviour owner, string name)
+		{
+			routines.RemoveAll(r => r.owner == owner && r.name == name);
 		}
 
 		/// <summary>One frame of deltaTime seconds: Awake and OnEnable, Start, Update, coroutines, then
