@@ -3,14 +3,14 @@ using UnityEngine;
 public class GorrilaCollisionScript : MonoBehaviour {
 
 	public delegate void CollisionHandler(GameObject collisionObject);
-	public static event CollisionHandler GoatCollisionWithObjectType_;
+	public static event CollisionHandler GorrilaCollisionWithObjectType;
 
 	void OnCollisionEnter (Collision collision)
 	{
 		// Objectives untags a target once it is counted, so each target counts once.
-		if (collision.collider.tag != "Untagged" && GoatCollisionWithObjectType_ != null)
+		if (collision.collider.tag != "Untagged" && GorrilaCollisionWithObjectType != null)
 		{
-			GoatCollisionWithObjectType_(collision.collider.gameObject);
+			GorrilaCollisionWithObjectType(collision.collider.gameObject);
 		}
 	}
 }

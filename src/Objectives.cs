@@ -93,7 +93,7 @@ public class Objectives : MonoBehaviour {
 		gamePlayScript.joyStick.GetComponent<JoyStick> ().joystickEnabled = false;
 		// Subscribed here and removed in OnDisable. Without the removal, the static event would
 		// keep calling this instance after the scene unloads.
-		GorrilaCollisionScript.GoatCollisionWithObjectType_ += goatCollidedWithObjectType;
+		GorrilaCollisionScript.GorrilaCollisionWithObjectType += gorrilaCollidedWithObjectType;
 		
 		playButton.GetComponent<DialogButton> ().TouchDown_Click_Event += playGameButtonAction;
 		helpButton.GetComponent<DialogButton> ().TouchDown_Click_Event += helpGameButtonAction;
@@ -133,7 +133,7 @@ public class Objectives : MonoBehaviour {
 
 
 
-	public void goatCollidedWithObjectType(GameObject collisionObject)
+	public void gorrilaCollidedWithObjectType(GameObject collisionObject)
 	{
 		// The tag is read from the parent of the collided object, while the collided object itself
 		// is untagged below.
@@ -561,7 +561,7 @@ public class Objectives : MonoBehaviour {
 
 	void OnDisable()
 	{
-		GorrilaCollisionScript.GoatCollisionWithObjectType_ -= goatCollidedWithObjectType;
+		GorrilaCollisionScript.GorrilaCollisionWithObjectType -= gorrilaCollidedWithObjectType;
 	}
 
 }
