@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// Tracks the per-level hit targets. A count of -1 means the goal is not used on this level, 0
@@ -82,7 +81,6 @@ public class Objectives : MonoBehaviour {
 	public GameObject MapCameras;
 
 	public GameObject lifeBtn;
-	private static Dictionary<string, int> bt;
 
 
 	void Start()
@@ -98,12 +96,11 @@ public class Objectives : MonoBehaviour {
 		playButton.GetComponent<DialogButton> ().TouchDown_Click_Event += playGameButtonAction;
 		helpButton.GetComponent<DialogButton> ().TouchDown_Click_Event += helpGameButtonAction;
 		
-		int PlayerLvl = PlayerPrefs.GetInt ("Level",1);
-		Level = PlayerLvl;
+		Level = PlayerPrefs.GetInt ("Level",1);
 
 		// Level 0 or below skips the objectives dialog and starts play at once, with the help
 		// button hidden.
-		if (PlayerLvl > 0) {
+		if (Level > 0) {
 			initilizeValuesPerLevel();	
 			setObjectiveIconsOnDialouge();
 		}
@@ -137,9 +134,7 @@ public class Objectives : MonoBehaviour {
 	{
 		// The tag is read from the parent of the collided object, while the collided object itself
 		// is untagged below.
-		string t = collisionObject.transform.parent.tag;
-		
-		decreaseCountAccordingtoTag(t);
+		decreaseCountAccordingtoTag(collisionObject.transform.parent.tag);
 		
 		//to avoid multiples tag decrement, remove tag to prevent collison taking into account - comes with added benefits....
 		collisionObject.transform.tag = "Untagged";
