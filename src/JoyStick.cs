@@ -112,13 +112,11 @@ public class JoyStick : MonoBehaviour
         plane.Raycast(Ray, out Distance);
         var v3Pos = Ray.GetPoint(Distance);
 
-        var temp = v3Pos;
+        v3Pos.x += v3Offset.x;
+        v3Pos.y += v3Offset.y;
+        v3Pos.z += v3Offset.z;
 
-        temp.x += v3Offset.x;
-        temp.y += v3Offset.y;
-        temp.z += v3Offset.z;
-
-        var v3Vector = temp - oldPosition;
+        var v3Vector = v3Pos - oldPosition;
         // Example: a 5-unit drag with radius 3 ends 3 units out in the same direction.
         transform.position = oldPosition + Vector3.ClampMagnitude(v3Vector, radius);
     }
