@@ -21,22 +21,22 @@ public class MultiresolutionObject : MonoBehaviour {
 		float h = Screen.height;
 		float pendingScaleX = transform.localScale.x;
 		float pendingScaleY = transform.localScale.y;
-		float scaleXFX_HWVGA = (pendingScaleX) * (480.0f/800.0f) * ((float)h/((float)w));
-		float scaleXFY_HWVGA = (pendingScaleX) * (480.0f/800.0f) * ((float)w/(float)h);
-		float scaleXFX_WVGA = (pendingScaleX) * (800.0f/480.0f) * ((float)w/(float)h);
-		float scaleXFY_WVGA = (pendingScaleX) * (800.0f/480.0f) * ((float)h/((float)w));
+		float scaleXFX_HWVGA = (pendingScaleX) * (y/x) * (h/w);
+		float scaleXFY_HWVGA = (pendingScaleX) * (y/x) * (w/h);
+		float scaleXFX_WVGA = (pendingScaleX) * (x/y) * (w/h);
+		float scaleXFY_WVGA = (pendingScaleX) * (x/y) * (h/w);
 		
-		float scaleYFX_HWVGA = (pendingScaleY) * (480.0f/800.0f) * ((float)h/((float)w));
-		float scaleYFY_HWVGA = (pendingScaleY) * (480.0f/800.0f) * ((float)w/(float)h);
-		float scaleYFX_WVGA = (pendingScaleY) * (800.0f/480.0f) * ((float)w/(float)h);
-		float scaleYFY_WVGA = (pendingScaleY) * (800.0f/480.0f) * ((float)h/((float)w));
+		float scaleYFX_HWVGA = (pendingScaleY) * (y/x) * (h/w);
+		float scaleYFY_HWVGA = (pendingScaleY) * (y/x) * (w/h);
+		float scaleYFX_WVGA = (pendingScaleY) * (x/y) * (w/h);
+		float scaleYFY_WVGA = (pendingScaleY) * (x/y) * (h/w);
 		
 		// Only X scale changes, by 0.6·w/h. At 800x480 that is 1.0, and at 1280x720 it is about
 		// 1.07.
 		transform.localScale = new Vector3(scaleXFY_HWVGA,transform.localScale.y,transform.localScale.z); 
 		
 		// Position X uses the same factor, so layout spreads with screen width.
-		float locationX =  transform.localPosition.x * (480.0f/800.0f) * (float)w/(float)h;
+		float locationX =  transform.localPosition.x * (y/x) * w/h;
 		transform.localPosition = new Vector3(locationX ,transform.localPosition.y,transform.localPosition.z);
 		
 		
